@@ -60,11 +60,11 @@ public class Utils
 	}
 	
 	/// <summary>
-	/// This uses 960/640 instead of 640/960, so a 960 by 640 screen gives 2.25 times the y scale.
+	/// The same factor as getMultiObjectX, so a 960 by 640 screen keeps the y scale.
 	/// </summary>
 	public static float getMultiObjectY(Transform obj){
 		float y = obj.localScale.y;
-		float valy = y * (960.0f / 640.0f) * ((float)Screen.width / Screen.height);
+		float valy = y * (640.0f / 960.0f) * ((float)Screen.width / Screen.height);
 		return valy;
 	}
 	
