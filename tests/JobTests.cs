@@ -131,26 +131,18 @@ public class JobTests
 	}
 
 	[Fact]
-	public void LevelOneIsOpenAtTheFirstPlayAndChoosingLoadsIt ()
+	public void OnlyAnUnlockedLevelCanBeChosenAndLevelOneIsOpenAtTheFirstPlay ()
 	{
 		PlayerPrefs.DeleteAll ();
 		Load ("LevelSelection");
 		Engine.Frame (dt);
-		Find ("LevelSelection").GetComponent<levelselectioncontrol> ().levelButton (1);
-		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
-		Assert.Equal ("Level1", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void ALockedLevelCantBeChosen ()
-	{
-		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("levelsUnlocked", 3);
-		Load ("LevelSelection");
-		Engine.Frame (dt);
-		Find ("LevelSelection").GetComponent<levelselectioncontrol> ().levelButton (4);
+		var choice = Find ("LevelSelection").GetComponent<levelselectioncontrol> ();
+		choice.levelButton (2);
 		Assert.Equal (0, PlayerPrefs.GetInt ("CurrentLevel"));
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
+		choice.levelButton (1);
+		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
+		Assert.Equal ("Level1", Application.loadedLevelName);
 	}
 
 	[Fact]
