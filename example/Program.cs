@@ -141,17 +141,17 @@ public static class Program
 			GameObject.Find ("LevelSelection").GetComponent<levelselectioncontrol> ().levelButton (level);
 			Engine.Frame (Scenes.FrameTime);
 			Report ("start");
-			Reach ("Station");
+			Reach (GameObject.Find ("Station"));
 			Report ("at the station");
 			if (level >= 8) {
 				Play (() => GameObject.Find ("Station1") != null);
 				Report ("station1 shows");
-				Reach ("Station1");
+				Reach (GameObject.Find ("Station1"));
 				Report ("at station1");
 			}
 			Play (() => GameObject.Find ("FinishingLine") != null);
 			Report ("finish line shows");
-			Reach ("FinishingLine");
+			Reach (GameObject.Find ("FinishingLine"));
 			Play (() => GameObject.Find ("LevelCompletePanel") != null || GameObject.Find ("GameOverPanel") != null);
 			Report ("finished");
 			Application.LoadLevel ("LevelSelection");
@@ -166,10 +166,10 @@ public static class Program
 		}
 	}
 
-	/// <summary>The truck touches the named object: the engine sends the trigger to the ramp.</summary>
-	static void Reach (string name)
+	/// <summary>The truck touches the target: the engine sends the trigger to the ramp.</summary>
+	public static void Reach (GameObject target)
 	{
-		GameObject.Find ("Ramp").SendMessage ("OnTriggerEnter", GameObject.Find (name).GetComponent<Collider> ());
+		GameObject.Find ("Ramp").SendMessage ("OnTriggerEnter", target.GetComponent<Collider> ());
 	}
 
 	static void Report (string when)
@@ -181,7 +181,7 @@ public static class Program
 			GameObject.Find ("GameOverPanel") != null ? ", game-over panel shown" : "");
 	}
 
-	static string Label (string name)
+	public static string Label (string name)
 	{
 		return GameObject.Find (name).GetComponent<Text> ().text;
 	}

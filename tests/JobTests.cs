@@ -28,11 +28,6 @@ public class JobTests
 		return GameObject.Find (name);
 	}
 
-	static string Label (string name)
-	{
-		return Find (name).GetComponent<Text> ().text;
-	}
-
 	/// <summary>Chooses the level on the level selection screen and plays its first frame.</summary>
 	static StationCollision StartLevel (int level, int unlocked)
 	{
@@ -42,11 +37,6 @@ public class JobTests
 		Find ("LevelSelection").GetComponent<levelselectioncontrol> ().levelButton (level);
 		Engine.Frame (dt);
 		return Find ("Ramp").GetComponent<StationCollision> ();
-	}
-
-	static void Reach (GameObject target)
-	{
-		Find ("Ramp").SendMessage ("OnTriggerEnter", target.GetComponent<Collider> ());
 	}
 
 	static void Hit (GameObject target)
@@ -152,8 +142,8 @@ public class JobTests
 		PlayerPrefs.SetInt ("HighScore", 25);
 		Constants.NowScore = Constants.station = Constants.station1 = Constants.changePath = 7;
 		StartLevel (8, 8);
-		Assert.Equal ("25", Label ("HighScoreText"));
-		Assert.Equal ("0", Label ("ScoreText"));
+		Assert.Equal ("25", Program.Label ("HighScoreText"));
+		Assert.Equal ("0", Program.Label ("ScoreText"));
 		Assert.Equal (new[] { 0, 0, 0, 0 }, new[] { Constants.NowScore, Constants.station, Constants.station1, Constants.changePath });
 		foreach (var hidden in new[] { "FinishingLine", "Animals2", "Station1", "Animals4" }) {
 			Assert.Null (Find (hidden));
@@ -168,8 +158,8 @@ public class JobTests
 		var level = StartLevel (3, 3);
 		var truck = Find ("truck_front_body").GetComponent<Rigidbody> ();
 		truck.velocity = new Vector3 (0, 0, 5);
-		Reach (level.station);
-		Assert.Equal ("10", Label ("ScoreText"));
+		Program.Reach (level.station);
+		Assert.Equal ("10", Program.Label ("ScoreText"));
 		Assert.True (level.stationAnimals[0].GetComponent<hoMove> ().enabled);
 		Assert.True (truck.isKinematic);
 		Assert.Equal (0, truck.velocity.z);
@@ -189,13 +179,13 @@ public class JobTests
 	public void SecondStationHoldsTheTruckThenOpensTheFinish ()
 	{
 		var level = StartLevel (9, 9);
-		Reach (level.station);
+		Program.Reach (level.station);
 		Play (8);
 		Assert.NotNull (Find ("Station1"));
 		Assert.Same (level.station1.transform, ArrowTarget ());
 		Assert.Null (Find ("FinishingLine"));
-		Reach (level.station1);
-		Assert.Equal ("20", Label ("ScoreText"));
+		Program.Reach (level.station1);
+		Assert.Equal ("20", Program.Label ("ScoreText"));
 		Assert.True (level.station1Animals2[0].GetComponent<hoMove> ().enabled);
 		Assert.False (level.station1Animals[0].GetComponent<hoMove> ().enabled);
 		Play (8);
@@ -212,10 +202,10 @@ public class JobTests
 	{
 		PlayerPrefs.DeleteAll ();
 		var level = StartLevel (3, 3);
-		Reach (level.station);
+		Program.Reach (level.station);
 		Play (7);
-		Reach (level.finishingline);
-		Assert.Equal ("20", Label ("ScoreText"));
+		Program.Reach (level.finishingline);
+		Assert.Equal ("20", Program.Label ("ScoreText"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("levelsUnlocked"));
 		Assert.Equal (20, PlayerPrefs.GetInt ("HighScore"));
 		Play (0.9f);
@@ -230,12 +220,12 @@ public class JobTests
 		PlayerPrefs.DeleteAll ();
 		PlayerPrefs.SetInt ("HighScore", 30);
 		var level = StartLevel (2, 4);
-		Reach (level.finishingline);
-		Assert.Equal ("0", Label ("ScoreText"));
-		Reach (level.station);
+		Program.Reach (level.finishingline);
+		Assert.Equal ("0", Program.Label ("ScoreText"));
+		Program.Reach (level.station);
 		Play (8);
-		Reach (level.finishingline);
-		Assert.Equal ("20", Label ("ScoreText"));
+		Program.Reach (level.finishingline);
+		Assert.Equal ("20", Program.Label ("ScoreText"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("levelsUnlocked"));
 		Assert.Equal (30, PlayerPrefs.GetInt ("HighScore"));
 	}
@@ -256,10 +246,10 @@ public class JobTests
 		var counter = Find ("TimerText").GetComponent<TimeCounter> ();
 		counter.time = 125.8f;
 		Engine.Frame (dt);
-		Assert.Equal ("02:05", Label ("TimerText"));
+		Assert.Equal ("02:05", Program.Label ("TimerText"));
 		counter.time = 0.45f;
 		Engine.Frame (dt);
-		Assert.Equal ("00:00", Label ("TimerText"));
+		Assert.Equal ("00:00", Program.Label ("TimerText"));
 		Assert.Null (Find ("GameOverPanel"));
 		Engine.Frame (dt);
 		Assert.NotNull (Find ("GameOverPanel"));

@@ -58,11 +58,12 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
+		const BindingFlags AnyMethod = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 		internal bool started;
 
 		internal bool Call (string method, object value = null)
 		{
-			var m = GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			var m = GetType ().GetMethod (method, AnyMethod);
 			if (m == null) return false;
 			try { m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value }); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw (); }
@@ -73,7 +74,7 @@ namespace UnityEngine
 		public void StartCoroutine (IEnumerator routine) { Engine.Step (new Engine.Routine { body = routine }); }
 		public void StartCoroutine (string method)
 		{
-			StartCoroutine ((IEnumerator)GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke (this, null));
+			StartCoroutine ((IEnumerator)GetType ().GetMethod (method, AnyMethod).Invoke (this, null));
 		}
 	}
 
