@@ -14,15 +14,15 @@ public class StationCollision : MonoBehaviour
 	public GameObject Animals2;
 	public GameObject Animals3;
 	public GameObject Animals4;
-	private Text text1;
-	private Text HighScore;
+	private Text scoreText;
+	private Text highScoreText;
 	// Use this for initialization
 	void Start () {
 		Animals2.SetActive (false);
 		// PlayerPrefs.GetInt yields 0 when no high score has been saved yet.
 		Constants.HighScore = PlayerPrefs.GetInt ("HighScore");
-		HighScore = GameObject.Find ("HighScoreText").GetComponent<Text> ();
-		HighScore.text = Constants.HighScore.ToString ();
+		highScoreText = GameObject.Find ("HighScoreText").GetComponent<Text> ();
+		highScoreText.text = Constants.HighScore.ToString ();
 		// Constants fields are static and outlive the scene, so each level resets score and
 		// station flags here before any trigger fires.
 		Constants.NowScore = 0;
@@ -39,8 +39,8 @@ public class StationCollision : MonoBehaviour
 		}
 
 
-		text1 = GameObject.Find ("ScoreText").GetComponent<Text> ();
-		text1.text = Constants.NowScore.ToString ();
+		scoreText = GameObject.Find ("ScoreText").GetComponent<Text> ();
+		scoreText.text = Constants.NowScore.ToString ();
 	}
 	void OnTriggerEnter (Collider collider)
 	{
@@ -65,14 +65,14 @@ public class StationCollision : MonoBehaviour
 				Constants.HighScore = Constants.NowScore;
 				PlayerPrefs.SetInt ("HighScore", Constants.HighScore);
 			}
-			text1.text = Constants.NowScore.ToString ();
+			scoreText.text = Constants.NowScore.ToString ();
 			StartCoroutine (DestinationAnim ());
 		}
 		if (collider.collider.tag == "Station") {
 			Constants.station = 1;
 			Constants.changePath = 1;
 			Constants.NowScore += 10;
-			text1.text = Constants.NowScore.ToString ();
+			scoreText.text = Constants.NowScore.ToString ();
             for (int i =0; i < stationAnimals.Length; i++)
             {
                 stationAnimals[i].GetComponent<hoMove>().enabled = true;
@@ -84,7 +84,7 @@ public class StationCollision : MonoBehaviour
 		if(collider.collider.tag =="Station1"){
 			Constants.station1 = 1;
 			Constants.NowScore += 10;
-			text1.text = Constants.NowScore.ToString ();
+			scoreText.text = Constants.NowScore.ToString ();
             for (int i = 0; i < station1Animals2.Length; i++)
             {
                 station1Animals2[i].GetComponent<hoMove>().enabled = true;
