@@ -41,10 +41,8 @@ public class Utils
 	/// </summary>
 	public static void makeMultiresObject(Transform obj){
 		float x = obj.localScale.x;
-		float y = obj.localScale.y;
 		
 		float valx = x * (640.0f / 960.0f) * ((float)Screen.width / Screen.height);
-		float valy = y * (960.0f / 640.0f) * ((float)Screen.width / Screen.height);
 		
 		
 		obj.localScale = new Vector3(valx, obj.localScale.y, obj.localScale.z);
