@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in's state is static, so the tests take turns.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	const float dt = Scenes.FrameTime;
 
